@@ -63,6 +63,6 @@ public class AdvertManager : MonoBehaviour
 
     public void HideAdmobBanner()
     {
-        bannerView.Destroy();
+        if (bannerView != null) bannerView.Destroy();
     }
 }

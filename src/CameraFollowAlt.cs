@@ -3,32 +3,32 @@ using UnityEngine;
 
 public class CameraFollowAlt : MonoBehaviour
 {
-    [SerializeField]
-    private Transform _target;
+	[SerializeField]
+	private Transform _target;
 
-    // Offsets from the target, one a view.
-    [SerializeField]
-    private Vector3[] _views;
+	// Offsets from the target, one a view.
+	[SerializeField]
+	private Vector3[] _views;
 
-    private int _view;
+	private int _view;
 
-    // Until then the camera stays in its intro view.
-    private bool _sceneCamera;
+	// Until then the camera stays in its intro view.
+	private bool _sceneCamera;
 
-    public void SetSceneCamera()
-    {
-        _sceneCamera = true;
-    }
+	public void SetSceneCamera()
+	{
+		_sceneCamera = true;
+	}
 
-    public void SwitchViews()
-    {
-        _view = (_view + 1).GetCount(0, _views.Length - 1);
-    }
+	public void SwitchViews()
+	{
+		_view = (_view + 1).GetCount(0, _views.Length - 1);
+	}
 
-    void Update()
-    {
-        if (!_sceneCamera) return;
-        transform.position = _target.position + _views[_view];
-        transform.LookAt(_target.position);
-    }
+	void Update()
+	{
+		if (!_sceneCamera) return;
+		transform.position = _target.position + _views[_view];
+		transform.LookAt(_target.position);
+	}
 }

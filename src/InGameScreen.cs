@@ -45,6 +45,6 @@ public class InGameScreen : BaseScreen
 
 	public void UpdateMusicText()
 	{
-		_musicText.text = Globals.musicEnabled ? "Music on" : "Music off";
+		_musicText.text = Globals.musicEnabled ? "On" : "Off";
 	}
 }

@@ -45,6 +45,8 @@ public class MenuManager : MonoBehaviour {
             // Reuses a song already in the scene rather than starting a second copy.
             _songInstance = GameObject.Find("Song(Clone)")
                 ?? Instantiate(_songPrefab) as GameObject;
+            // Kept across scene loads, so the race's music setting holds in the menu too.
+            DontDestroyOnLoad(_songInstance);
         }
     }
 

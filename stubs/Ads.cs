@@ -1,5 +1,5 @@
-// Stand-ins for the ad services (AdMob, Chartboost), each call one line on standard output, and for the
-// tweening and touch libraries, whose namespaces the scripts name but do not use.
+// Stand-ins for the ad services, each call a line on standard output, and the tweening and touch
+// libraries' namespaces.
 using System;
 
 namespace GoogleMobileAds.Api

@@ -16,6 +16,7 @@ namespace UnityEngine
 		public static readonly HashSet<GameObject> Kept = new();
 		internal static readonly List<IEnumerator> Routines = new();
 		public static Action<int> BuildScene;
+		const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 		static string prefsPath;
 
 		public static string PrefsPath
@@ -30,14 +31,16 @@ namespace UnityEngine
 
 		// Sets a serialized field, as a scene file does.
 		public static void Set(Object target, string field, object value) =>
-			target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+			target.GetType().GetField(field, Members).SetValue(target, value);
 
 		internal static void Call(object target, string method) =>
-			target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(target, null);
+			target.GetType().GetMethod(method, Members)?.Invoke(target, null);
+
+		internal static IEnumerable<Component> Live => Objects.Where(g => g.activeSelf).SelectMany(g => g.components);
 
 		public static void Frame()
 		{
-			var behaviours = Objects.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<MonoBehaviour>()
+			var behaviours = Live.OfType<MonoBehaviour>()
 				.OrderBy(b => b.GetType().GetCustomAttribute<ScriptOrder>()?.order ?? 0).ToList();
 			foreach (var b in behaviours.Where(b => !b.started))
 			{
@@ -76,8 +79,7 @@ namespace UnityEngine
 			return copy;
 		}
 
-		public static T FindObjectOfType<T>() =>
-			Engine.Objects.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+		public static T FindObjectOfType<T>() => Engine.Live.OfType<T>().FirstOrDefault();
 
 		public static void DontDestroyOnLoad(Object target) => Engine.Kept.Add((GameObject)target);
 	}
@@ -130,7 +132,7 @@ namespace UnityEngine
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive) => gameObject.components.OfType<T>()
-			.Concat(transform.children.Where(c => includeInactive || c.gameObject.activeSelf).SelectMany(c => c.GetComponentsInChildren<T>(includeInactive))).ToArray();
+			.Concat(transform.children.SelectMany(c => c.GetComponentsInChildren<T>(includeInactive))).ToArray();
 	}
 
 	public class MonoBehaviour : Component
@@ -153,7 +155,7 @@ namespace UnityEngine
 	{
 		internal readonly List<Transform> children = new();
 		Transform _parent;
-		public Vector3 position, localPosition, localScale = Vector3.one, forward = new Vector3(0, 0, 1);
+		public Vector3 position, localPosition, localScale, forward = new Vector3(0, 0, 1);
 		public Quaternion localRotation;
 
 		public Transform parent
