@@ -1,5 +1,5 @@
 // The start: does the engine's part. Builds each scene as its scene file would, then presses its buttons
-// from standard input, one a line: "<Object> <Method> [arguments]", or "<Button>" to click a button.
+// from standard input, as README.md tells.
 using System;
 using System.Globalization;
 using System.Linq;

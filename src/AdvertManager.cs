@@ -37,6 +37,7 @@ public class AdvertManager : MonoBehaviour
     private void LoadAdmobInterstitial()
     {
         // A new InterstitialAd object is made for every load.
+        if (interstitial != null) interstitial.Destroy();
         interstitial = new InterstitialAd(adUnitInterId);
         AdRequest request = new AdRequest.Builder().Build();
         interstitial.LoadAd(request);

@@ -29,6 +29,7 @@ public class LoadingScreen : BaseScreen
 
 	private IEnumerator StartLoadingFrontScreen()
 	{
+		AdvertManager.Instance.HideAdmobBanner ();
 		yield return new WaitForEndOfFrame();
 		// Cleared first, so the next loading screen opens a level unless this flag is set again.
 		Globals.loadingFrontScreen = false;

@@ -18,7 +18,7 @@ public class RaceLostScreen : BaseScreen
 		var playerData = raceData.players[0].pData;
 		_raceTimeText.text = MathExt.formatTime(raceData.raceTime);
 		_bestLapTimeText.text = MathExt.formatTime(playerData.bestLap);
-		if(raceData.raceType == RaceData.RaceType.TimeTrial) return;
+		if(raceData.raceType == RaceData.RaceType.TimeTrial) { base.BeginTransitionIn (); return; }
 		// Index 0 is the player, matching players[0].
 		var pos = raceData.positions[0];
 		_positionText.text = pos + "";

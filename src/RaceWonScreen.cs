@@ -19,9 +19,6 @@ public class RaceWonScreen : BaseScreen
 		var playerData = raceData.players[0].pData;
 		_raceTimeText.text = MathExt.formatTime(raceData.raceTime);
 		_bestLapTimeText.text = MathExt.formatTime(playerData.bestLap);
-		// Time trials return here, before the base transition runs.
-		if(raceData.raceType == RaceData.RaceType.TimeTrial) return;
-
 		base.BeginTransitionIn ();
 	}
 }

@@ -47,9 +47,7 @@ public class VehicleSelectScreen : BaseScreen
 
 	private void OnDisable()
 	{
-		if (AdvertManager.Instance) {
-			Chartboost.didCompleteRewardedVideo -= didCompleteRewardedVideo;
-		}
+		Chartboost.didCompleteRewardedVideo -= didCompleteRewardedVideo;
 		// Saved whenever the screen is disabled, so the last vehicle shown, locked or not, is
 		// restored next time.
 		PlayerPrefs.SetInt("vehicle-index",_index);

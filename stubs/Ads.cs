@@ -29,6 +29,7 @@ namespace GoogleMobileAds.Api
 		}
 
 		public bool IsLoaded() => loaded;
+		public void Destroy() { }
 
 		public void Show()
 		{

@@ -1,5 +1,4 @@
-// Stand-in for the race itself (vehicles, waypoints, lap timing), which is not rebuilt: Finish stands
-// for a race driven to its end, and ResetKey puts the player's vehicle back at its respawn point.
+// Stand-in for the race itself, which is not rebuilt: Finish stands for a race driven to its end.
 using UnityEngine;
 
 public class RaceData : MonoBehaviour

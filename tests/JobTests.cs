@@ -131,6 +131,8 @@ public class JobTests
 		Assert.Equal("1:35.50", Label("RaceWonScreen", "Time"));
 		Assert.Equal("0:31.20", Label("RaceWonScreen", "BestLap"));
 		Assert.Equal(2, PlayerPrefs.GetInt("max"));
+		Press("InGameManager MainMenu");
+		Assert.Contains("AdMob: banner destroyed", Said());
 	}
 
 	[Theory]
@@ -146,12 +148,16 @@ public class JobTests
 		Assert.Equal(1, PlayerPrefs.GetInt("max", 1));
 	}
 
-	[Fact]
-	public void TimeTrialLeavesPositionAlone()
+	[Theory]
+	[InlineData(1, "RaceWonScreen")]
+	[InlineData(2, "RaceLostScreen")]
+	public void TimeTrialLeavesPositionAloneAndFinishesTransitionIn(int position, string screen)
 	{
 		Race().raceType = RaceData.RaceType.TimeTrial;
-		Press("Race Finish 2 100 40");
-		Assert.Equal("0:40.00", Label("RaceLostScreen", "BestLap"));
+		var finished = false;
+		Find(screen).GetComponent<BaseScreen>().OnFinishTransitionIn.AddListener(() => finished = true);
+		Press($"Race Finish {position} 100 40");
+		Assert.True(finished);
 		Assert.Null(Label("RaceLostScreen", "Position"));
 	}
 
