@@ -1,5 +1,5 @@
-// The start: does the engine's part. Builds each scene as its scene file would, then presses its buttons
-// from standard input, as README.md tells.
+// Does the engine's part: builds each scene as its scene file would, then presses its buttons from
+// standard input, as README.md tells.
 using System;
 using System.Globalization;
 using System.Linq;

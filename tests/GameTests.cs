@@ -5,11 +5,11 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class JobTests
+public class GameTests
 {
 	readonly StringWriter output = new();
 
-	public JobTests()
+	public GameTests()
 	{
 		Console.SetOut(output);
 		Engine.PrefsPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
@@ -91,7 +91,7 @@ public class JobTests
 		Press("VehicleSelectScreen SelectNextvehicle");
 		Assert.Equal("Truck", Vehicle());
 		Press("VehicleSelectScreen Hide");
-		Engine.PrefsPath = Engine.PrefsPath;
+		Engine.PrefsPath = Engine.PrefsPath; // reads the saved prefs anew
 		Program.Start();
 		Press("VehicleSelectScreen Show");
 		Assert.Equal("Truck", Vehicle());
