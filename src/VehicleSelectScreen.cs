@@ -120,7 +120,7 @@ public class VehicleSelectScreen : BaseScreen
 	}
 	
 	
-	private void HandleOnOnAdShown(object sender, AdSuccessMessage adSuccessMessage)
+	private void HandleOnAdShown(object sender, AdSuccessMessage adSuccessMessage)
 	{
 		if(ReferenceEquals(sender, this) && !adSuccessMessage.WasAdSkipped)
 		{
@@ -129,7 +129,7 @@ public class VehicleSelectScreen : BaseScreen
 		}
 	}
 	
-	private void HandleOnOnAdFailed(object sender, AdErroMessage adErroMessage)
+	private void HandleOnAdFailed(object sender, AdErroMessage adErroMessage)
 	{
 		if(!ReferenceEquals(sender, this)) return;
 
